@@ -14,8 +14,7 @@ public class UIGrenadeShop : BaseUI
         foreach (var panel in grenadePanels)
         {
             panel.Init();
-            // This is added each time the shop opens, so reopening stacks handlers and OnPanelBuy
-            // runs several times per purchase.
+            panel.OnPanelBuy -= OnPanelBuy;
             panel.OnPanelBuy += OnPanelBuy;
         }
     }
