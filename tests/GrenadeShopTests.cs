@@ -35,6 +35,7 @@ public class GrenadeShopTests
         Assert.Equal(3, Boot.Data.Profile.smokeGrenadeCount.GetDecrypted());
         Assert.Equal(400, Boot.Data.Profile.money.GetDecrypted());
         Assert.All(panels, panel => Assert.Equal("1x", Scene.Text(panel, "countText")));
+        Assert.All(panels, panel => Assert.Single(Scene.Get<System.Action>(panel, "OnPanelBuy").GetInvocationList()));
         Assert.False(Scene.Get<ButtonAdvanced>(Panel(GrenadeType.FlashGrenade), "buyButton").enabled);
     }
 
