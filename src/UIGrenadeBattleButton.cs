@@ -47,8 +47,8 @@ public class UIGrenadeBattleButton : BaseUI
         button.OnClick += OnButtonClick;
         Boot.Data.OnGrenadesChanged -= OnGrenadeChange;
         Boot.Data.OnGrenadesChanged += OnGrenadeChange;
-        Boot.Data.OnSmokeGrenadeChanged -= OSmokeGrenadeChange;
-        Boot.Data.OnSmokeGrenadeChanged += OSmokeGrenadeChange;
+        Boot.Data.OnSmokeGrenadeChanged -= OnSmokeGrenadeChange;
+        Boot.Data.OnSmokeGrenadeChanged += OnSmokeGrenadeChange;
         Boot.Data.OnFlashGrenadeChanged -= OnFlashGrenadeChange;
         Boot.Data.OnFlashGrenadeChanged += OnFlashGrenadeChange;
         Boot.Data.OnMolotovChanged -= OnMolotovChange;
@@ -63,7 +63,7 @@ public class UIGrenadeBattleButton : BaseUI
         }
     }
 
-    private void OSmokeGrenadeChange()
+    private void OnSmokeGrenadeChange()
     {
         if (grenadeType == GrenadeType.SmokeGrenade)
         {
