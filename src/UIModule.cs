@@ -18,9 +18,9 @@ public class UIModule : BaseUI
 
     public UISlotHandler OnClick;
 
-    public void SetIcon(WeaponModule type)
+    public void SetIcon(WeaponModule module)
     {
-        icon.sprite = Boot.Data.Weapons.GetWeaponModuleData(type).icon;
+        icon.sprite = Boot.Data.Weapons.GetWeaponModuleData(module).icon;
     }
 
     /// <summary>
