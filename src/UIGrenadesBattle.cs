@@ -90,8 +90,6 @@ public class UIGrenadesBattle : BaseUI
             GrenadeType.Molotov
         };
 
-        int typeIndex = fullList.IndexOf(type);
-
         int buttonIndex = 0;
 
         // A type missing from the list would make this loop fill four buttons.
@@ -119,7 +117,6 @@ public class UIGrenadesBattle : BaseUI
     {
         if (Boot.Data.Profile.GetGrenadeCount(_currentGrenadeType) > 0)
         {
-            Vector3 direction = Boot.CommonCamera.CamSlot.forward;
             object[] content = new object[1] { (short)Boot.NetGame.SelfPlayer.Character.ViewId };
             switch (_currentGrenadeType)
             {

@@ -182,14 +182,6 @@ namespace UnityEngine
                 value?.children.Add(this);
             }
         }
-
-        /// <summary>
-        /// Transforms here never rotate, so forward is the world's forward.
-        /// </summary>
-        public Vector3 forward
-        {
-            get { return new Vector3(0f, 0f, 1f); }
-        }
     }
 
     public class Behaviour : Component
@@ -340,8 +332,6 @@ namespace UnityEngine
             get { return new Color(1f, 0f, 0f, 1f); }
         }
     }
-
-    public record struct Vector3(float x, float y, float z);
 
     public static class Debug
     {

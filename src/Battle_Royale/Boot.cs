@@ -10,7 +10,6 @@ namespace Battle_Royale
     public class Boot : MonoBehaviour
     {
         [SerializeField] private UIRoot uiRoot;
-        [SerializeField] private CommonCamera commonCamera;
         [SerializeField] private Weapons weapons;
 
         private static Boot instance;
@@ -18,7 +17,6 @@ namespace Battle_Royale
         public static Data Data { get; private set; }
         public static UIRoot UIRoot { get; private set; }
         public static Localization Localization { get; private set; }
-        public static CommonCamera CommonCamera { get; private set; }
         public static NetGame NetGame { get; private set; }
 
         private void Awake()
@@ -28,7 +26,6 @@ namespace Battle_Royale
             Localization = new Localization();
             NetGame = new NetGame();
             UIRoot = uiRoot;
-            CommonCamera = commonCamera;
         }
 
         /// <summary>
