@@ -76,20 +76,18 @@ public class UIGrenadesPanel : BaseUI
     private void UpdatePanelState()
     {
         if (count <= 0) count = 1;
+        int price = grenadePrices[grenadeType] * count;
+        countText.text = count + "x";
+        priceText.text = price.ToString();
+        if (Boot.Data.Profile.money.GetDecrypted() >= price)
         {
-            int price = grenadePrices[grenadeType] * count;
-            countText.text = count + "x";
-            priceText.text = price.ToString();
-            if (Boot.Data.Profile.money.GetDecrypted() >= price)
-            {
-                buyUnavailableImage.gameObject.SetActive(false);
-                buyButton.enabled = true;
-            }
-            else
-            {
-                buyUnavailableImage.gameObject.SetActive(true);
-                buyButton.enabled = false;
-            }
+            buyUnavailableImage.gameObject.SetActive(false);
+            buyButton.enabled = true;
+        }
+        else
+        {
+            buyUnavailableImage.gameObject.SetActive(true);
+            buyButton.enabled = false;
         }
     }
 
