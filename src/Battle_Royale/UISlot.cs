@@ -64,18 +64,17 @@ namespace Battle_Royale
         /// </summary>
         public void SetModules(List<WeaponModule> weaponModules)
         {
-          
             if (weaponModules == null || weaponModules.Count == 0)
             {
-              this.modules.SetActive(false);
-              return;
+                modules.SetActive(false);
+                return;
             }
-            
-            this.modules.SetActive(true);
-            this.collimatorModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.ColimatorAim));
-            this.opticModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.OpticAim));
-            this.laserModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.Lcu));
-            this.silencerModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.Silencer));
+
+            modules.SetActive(true);
+            collimatorModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.ColimatorAim));
+            opticModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.OpticAim));
+            laserModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.Lcu));
+            silencerModuleIcon.gameObject.SetActive(weaponModules.Contains(WeaponModule.Silencer));
         }
 
         public void SetLocked(bool val)
